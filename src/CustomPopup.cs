@@ -58,7 +58,9 @@ public class CustomPopup : UserControl
                 // Only acts once the popup has been placed on its own form by ShowPopUp.
                 if (Popup.Parent is Form popUpForm)
                 {
-                    if (!popUpForm.Bounds.Contains(mousePos))
+                    // A click on the bound control is left to its toggle, so a second click hides.
+                    if (!popUpForm.Bounds.Contains(mousePos)
+                        && Control.FromHandle(m.HWnd) != Popup._boundControl)
                     {
                         Popup.HidePopUp();
                         Application.RemoveMessageFilter(this);

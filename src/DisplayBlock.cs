@@ -51,6 +51,11 @@ public partial class DisplayBlock : UserControl
     {
         InitializeComponent();
         ChangeUI();
+        // Mono's Label draws no line taller than itself, so each label grows to fit its font.
+        foreach (var label in new[] { titleLabel, valueLabel, unitLabel })
+        {
+            label.Height = Math.Max(label.Height, label.PreferredHeight);
+        }
     }
 
     public void Clear()

@@ -6,7 +6,7 @@ namespace WinForm.Controls
 {
     /// <summary>
     /// Wraps a borderless, taskbar-less Form shown beside a bound control; dispose it to unhook the
-    /// Click handler and free the form.
+    /// trigger's handlers and free the form.
     /// </summary>
     public class PopupForm : IDisposable
     {
@@ -22,6 +22,8 @@ namespace WinForm.Controls
         private PopUpTrigger _trigger;
         private Control _boundaryControl;
         private Form _ownerForm;
+        private System.Windows.Forms.Timer _mouseLeaveTimer;
+        private bool _isMouseOver = false;
         private bool _disposed = false;
 
         public PopupForm()
@@ -50,6 +52,10 @@ namespace WinForm.Controls
                 FormBorderStyle = FormBorderStyle.None,
                 ShowInTaskbar = false
             };
+
+            _mouseLeaveTimer = new System.Windows.Forms.Timer();
+            _mouseLeaveTimer.Interval = 500;
+            _mouseLeaveTimer.Tick += MouseLeaveTimer_Tick;
         }
 
         public void SetContent(Control content)
@@ -68,9 +74,16 @@ namespace WinForm.Controls
         {
             _boundControl = control;
             _trigger = trigger;
-            // Only Click is wired here, so the Hover trigger value is stored but does not change
-            // behaviour.
-            _boundControl.Click += BoundControl_Click;
+
+            if (_trigger == PopUpTrigger.Click)
+            {
+                _boundControl.Click += BoundControl_Click;
+            }
+            else
+            {
+                _boundControl.MouseEnter += BoundControl_MouseEnter;
+                _boundControl.MouseLeave += BoundControl_MouseLeave;
+            }
 
             var parent = _boundControl.Parent;
             // Walks up to the nearest Form; if the control is not yet on a form, _ownerForm stays
@@ -92,6 +105,30 @@ namespace WinForm.Controls
         private void BoundControl_Click(object sender, EventArgs e)
         {
             TogglePopUp();
+        }
+
+        private void BoundControl_MouseEnter(object sender, EventArgs e)
+        {
+            _isMouseOver = true;
+            ShowPopUp();
+        }
+
+        private void BoundControl_MouseLeave(object sender, EventArgs e)
+        {
+            _isMouseOver = false;
+            // Hiding is delayed 500 ms so the pointer can move from the bound control onto the
+            // popup.
+            _mouseLeaveTimer.Start();
+        }
+
+        private void MouseLeaveTimer_Tick(object sender, EventArgs e)
+        {
+            // The popup stays while the pointer is over its window, content included.
+            if (!_isMouseOver && !_popupForm.Bounds.Contains(Control.MousePosition))
+            {
+                HidePopUp();
+                _mouseLeaveTimer.Stop();
+            }
         }
 
         private void TogglePopUp()
@@ -133,6 +170,7 @@ namespace WinForm.Controls
                 if (disposing)
                 {
                     // 释放托管资源
+                    _mouseLeaveTimer.Dispose();
                     if (_popupForm != null)
                     {
                         _popupForm.Dispose();
@@ -142,6 +180,8 @@ namespace WinForm.Controls
                     if (_boundControl != null)
                     {
                         _boundControl.Click -= BoundControl_Click;
+                        _boundControl.MouseEnter -= BoundControl_MouseEnter;
+                        _boundControl.MouseLeave -= BoundControl_MouseLeave;
                         _boundControl = null;
                     }
 

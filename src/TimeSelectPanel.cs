@@ -20,6 +20,9 @@ namespace WinForm.Controls
         private Label? endLabel;
         public event EventHandler? TimeRangeChanged;
 
+        // Mono has no Control.DeviceDpi; with AutoScaleMode.Dpi this is the screen's DPI.
+        private new int DeviceDpi => (int)CurrentAutoScaleDimensions.Width;
+
         public TimeSelectPanel()
         {
             SetStyle(ControlStyles.AllPaintingInWmPaint |
@@ -268,13 +271,18 @@ namespace WinForm.Controls
             endTimePicker!.ValueChanged -= TimePicker_ValueChanged;
             startTimePicker!.Value = startTime;
             endTimePicker!.Value = endTime;
-            // Checking Custom here runs UpdateTimePickers through the radio handler, which
-            // reattaches the picker handlers; the handlers are reattached again just below, so
-            // they can end up subscribed twice.
-            rbCustom.Checked = true;
             startTimePicker!.ValueChanged += TimePicker_ValueChanged;
             endTimePicker!.ValueChanged += TimePicker_ValueChanged;
-            OnTimeRangeChanged(EventArgs.Empty);
+            if (rbCustom.Checked)
+            {
+                OnTimeRangeChanged(EventArgs.Empty);
+            }
+            else
+            {
+                // Checking Custom runs UpdateTimePickers through the radio handler, which keeps
+                // the picker handlers attached once and raises TimeRangeChanged itself.
+                rbCustom.Checked = true;
+            }
         }
 
         private void RadioButton_CheckedChanged(object? sender, EventArgs e)

@@ -1,0 +1,11 @@
+namespace WinForm.Controls;
+
+/// <summary>
+/// Look of a ButtonGroup button.
+/// </summary>
+public enum ButtonState
+{
+    Normal,
+    Selected,
+    Disabled
+}
