@@ -130,6 +130,9 @@ namespace WinForm.Controls
             btnFirst.Enabled = btnPrev.Enabled = CurrentPage > 1;
             // With a single page every button is disabled.
             btnNext.Enabled = btnLast.Enabled = CurrentPage < PageCount;
+
+            // 文本宽度变化后重新排列页码
+            UpdateLayout();
         }
 
         private void UpdateLayout()

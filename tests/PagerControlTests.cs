@@ -21,6 +21,13 @@ public class PagerControlTests
         Assert.Equal(2, pager.CurrentPage);
         UI.Click(first);
         Assert.Equal((1, 4), (pager.CurrentPage, changed));
+
+        // Two-digit page: the "/ N" label still starts after the page number.
+        pager.Total = 205;
+        UI.Click(last);
+        Control current = pager.Controls[4], totalPage = pager.Controls[5];
+        Assert.Equal(("21", "/ 21"), (current.Text, totalPage.Text));
+        Assert.True(totalPage.Left >= current.Right, $"{totalPage.Left} < {current.Right}");
     }
 
     [Fact]
