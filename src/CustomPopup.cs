@@ -198,6 +198,8 @@ public class CustomPopup : UserControl
         if (_boundControl != null && _ownerForm != null)
         {
             Point pos = CalculateBestLocation();
+            // 上一次显示的窗口在弹出框移走后释放
+            Form? oldForm = Parent as Form;
 
             // 创建一个新的工具窗口
             Form popUpForm = new Form()
@@ -211,6 +213,10 @@ public class CustomPopup : UserControl
             };
             // 在新窗体上显示弹出框
             popUpForm.Controls.Add(this);
+            if (oldForm != null && oldForm != _ownerForm)
+            {
+                oldForm.Dispose();
+            }
 
             this.Dock = DockStyle.Fill;
             Visible = true;
@@ -230,9 +236,9 @@ public class CustomPopup : UserControl
             _boundaryControl = _ownerForm;
         }
 
-        // The boundary's client rectangle is compared in owner-form coordinates, so a boundary
-        // control that is not the form is treated as if it sat at the form's origin.
-        Rectangle boundary = _boundaryControl.ClientRectangle;
+        // The boundary's client rectangle is taken into owner-form coordinates, where it sits.
+        Rectangle boundary = _ownerForm.RectangleToClient(
+            _boundaryControl.RectangleToScreen(_boundaryControl.ClientRectangle));
         Rectangle bounds = new Rectangle(location, this.Size);
 
         if (bounds.Right > boundary.Right)
@@ -241,9 +247,9 @@ public class CustomPopup : UserControl
         }
         if (bounds.Bottom > boundary.Bottom)
         {
-            // If there is no room below, the popup is placed above the bound control, using that
-            // control's Location in its own parent.
-            location.Y = _boundControl.Location.Y - this.Height;
+            // If there is no room below, the popup is placed above the bound control, whose top is
+            // its height above the corner found above.
+            location.Y = location.Y - _boundControl.Height - this.Height;
         }
 
         // Clamped last so the top-left corner stays inside the boundary even when the popup is

@@ -230,9 +230,9 @@ namespace WinForm.Controls
                 _boundaryControl = _ownerForm;
             }
 
-            // ClientRectangle starts at (0,0), so a boundary control other than the owner form is
-            // compared as if it sat at the owner's origin.
-            var boundaryRect = _boundaryControl.ClientRectangle;
+            // The boundary's client rectangle is taken into owner client coordinates, where it sits.
+            var boundaryRect = _ownerForm.RectangleToClient(
+                _boundaryControl.RectangleToScreen(_boundaryControl.ClientRectangle));
 
             // 检查弹出窗口是否超出边界
             var popupRect = new Rectangle(location, _popupForm.Size);
@@ -246,9 +246,9 @@ namespace WinForm.Controls
 
             if (popupRect.Bottom > boundaryRect.Bottom)
             {
-                // Flips above the bound control; Location.Y is relative to its own parent, which
-                // matches owner coordinates only when the parent is the form.
-                location.Y = _boundControl.Location.Y - _popupForm.Height;
+                // Flips above the bound control, whose top is its height above the corner found
+                // above.
+                location.Y = location.Y - _boundControl.Height - _popupForm.Height;
             }
 
             // 确保弹出窗口不会显示在边界控件外

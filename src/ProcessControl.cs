@@ -23,8 +23,12 @@ public class ProcessControl : UserControl
 
     public ProcessControl()
     {
-        // Runs during construction, before any caller can subscribe, so no handler ever sees this
-        // event.
+    }
+
+    // Raised once the control is created on its form, after callers have subscribed.
+    protected override void OnCreateControl()
+    {
+        base.OnCreateControl();
         Initialized?.Invoke(this, EventArgs.Empty);
     }
 

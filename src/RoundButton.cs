@@ -25,7 +25,7 @@ namespace WinForm.Controls
             // Arc width and height are both 10, so each corner's curve spans 10 pixels, giving a
             // corner radius of 5.
             var radius = 10;
-            GraphicsPath path = new GraphicsPath();
+            using GraphicsPath path = new GraphicsPath();
             path.AddArc(0, 0, radius, radius, 180, 90);
             path.AddArc(Width - radius, 0, radius, radius, 270, 90);
             path.AddArc(Width - radius, Height - radius, radius, radius, 0, 90);

@@ -189,7 +189,7 @@ namespace WinForm.Controls
             e.Graphics.InterpolationMode = InterpolationMode.HighQualityBilinear;
 
             var rect = new Rectangle(0, 0, Width, Height);
-            var path = GetRoundedRectPath(rect, radius);
+            using var path = GetRoundedRectPath(rect, radius);
             // Region is reassigned on every paint, clipping mouse hits and drawing to the rounded
             // shape.
             Region = new Region(path);
@@ -320,7 +320,7 @@ namespace WinForm.Controls
                 {
                     // Nine ContentAlignment values map to three horizontal and three vertical
                     // StringAlignments in the two switches below.
-                    StringFormat stringFormat = new StringFormat();
+                    using StringFormat stringFormat = new StringFormat();
 
                     // 水平方向上的对齐方式
                     switch (TextAlign)

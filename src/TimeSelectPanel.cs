@@ -85,10 +85,10 @@ namespace WinForm.Controls
 
         private void InitializeDateTimePickers()
         {
-            // The font size is scaled by the monitor DPI at 96 DPI baseline, e.g. 144 DPI gives a
-            // scale of 1.5 and 13.5pt.
+            // A point size already follows the monitor DPI, so only the pixel minimum width is
+            // scaled, e.g. 144 DPI gives a scale of 1.5 and 97 pixels.
             float dpiScale = DeviceDpi / 96f;
-            var font = new Font("Microsoft YaHei", 9f * dpiScale);
+            var font = new Font("Microsoft YaHei", 9f);
 
             startLabel = new Label
             {
@@ -135,7 +135,7 @@ namespace WinForm.Controls
         private void InitializeRadioButtonPanel()
         {
             float dpiScale = DeviceDpi / 96f;
-            var font = new Font("Microsoft YaHei", 9f * dpiScale);
+            var font = new Font("Microsoft YaHei", 9f);
 
             radioPanel = new FlowLayoutPanel
             {
@@ -409,6 +409,18 @@ namespace WinForm.Controls
             var color = readOnly ? SystemColors.Control : SystemColors.Window;
             startTimePicker!.BackColor = color;
             endTimePicker!.BackColor = color;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            base.Dispose(disposing);
+            if (disposing)
+            {
+                // The two fonts shared by the children are this panel's; the children don't
+                // dispose them.
+                startLabel?.Font.Dispose();
+                rbToday?.Font.Dispose();
+            }
         }
 
         protected virtual void OnTimeRangeChanged(EventArgs e)

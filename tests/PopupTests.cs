@@ -8,6 +8,18 @@ public class PopupTests
 
     private Point BelowButton => button.PointToScreen(new Point(0, button.Height));
 
+    /// <summary>
+    /// A button near the bottom right of a panel that sits inside the form.
+    /// </summary>
+    private static Button InPanel(Form form, out Panel panel)
+    {
+        panel = new Panel { Bounds = new Rectangle(200, 300, 400, 300) };
+        var inner = new Button { Bounds = new Rectangle(350, 260, 40, 30) };
+        panel.Controls.Add(inner);
+        form.Controls.Add(panel);
+        return inner;
+    }
+
     [Fact]
     public void CustomPopupTogglesBelowTheBoundControlAndHidesOnAClickAway()
     {
@@ -24,6 +36,30 @@ public class PopupTests
         Assert.True(popup.Visible);
         UI.Click(other);
         Assert.False(popup.Visible);
+        Assert.Single(form.OwnedForms);
+
+        // No room below or right inside the panel: above the button, at the panel's right edge.
+        var inner = InPanel(form, out var panel);
+        var bounded = new CustomPopup(new Label { Size = content.Size }, panel);
+        bounded.BindTo(inner);
+        UI.Click(inner);
+        var expected = new Point(panel.Width - bounded.Width, inner.Top - bounded.Height);
+        Assert.Equal(panel.PointToScreen(expected), bounded.FindForm().Location);
+    }
+
+    [Fact]
+    public void CustomPopupOnHoverKeepsOneWindowAndHidesAfterLeaving()
+    {
+        using var form = UI.Host(button, other);
+        var popup = new CustomPopup(content);
+        popup.BindTo(button, CustomPopup.PopUpTrigger.Hover);
+        UI.MoveTo(button);
+        UI.MoveTo(other);
+        UI.MoveTo(button);
+        Assert.Single(form.OwnedForms, f => f.Visible);
+        UI.MoveTo(other);
+        UI.Pump(600);
+        Assert.DoesNotContain(form.OwnedForms, f => f.Visible);
     }
 
     [Fact]
@@ -76,5 +112,13 @@ public class PopupTests
         popup.Show();
         var expected = new Point(form.ClientSize.Width - content.Width, button.Top - content.Height);
         Assert.Equal(form.PointToScreen(expected), content.FindForm().Location);
+
+        var inner = InPanel(form, out var panel);
+        var label = new Label { Size = content.Size };
+        using var bounded = new PopupForm(label, panel);
+        bounded.BindTo(inner);
+        bounded.Show();
+        expected = new Point(panel.Width - label.Width, inner.Top - label.Height);
+        Assert.Equal(panel.PointToScreen(expected), label.FindForm().Location);
     }
 }
