@@ -134,7 +134,6 @@ namespace WinForm.Controls
 
         private void InitializeRadioButtonPanel()
         {
-            float dpiScale = DeviceDpi / 96f;
             var font = new Font("Microsoft YaHei", 9f);
 
             radioPanel = new FlowLayoutPanel
