@@ -119,9 +119,9 @@ public class CustomPopup : UserControl
         }
 
 
-        Control? temp = _boundControl.Parent;
-        while (temp != null && !(temp is Form)) temp = temp.Parent;
-        _ownerForm = temp as Form;
+        Control? parent = _boundControl.Parent;
+        while (parent != null && !(parent is Form)) parent = parent.Parent;
+        _ownerForm = parent as Form;
     }
 
     public void SetBoundaryControl(Control boundaryControl)
