@@ -346,7 +346,7 @@ namespace WinForm.Controls
                     // DayOfWeek counts Sunday as 0, so this maps Monday to 0 through Sunday to 6
                     // and the week starts on Monday. Example: Sunday gives 6, so the start is six
                     // days back.
-                    int dayOfWeek = (int)now.DayOfWeek == 0 ? 6 : (int)now.DayOfWeek - 1;
+                    int dayOfWeek = now.DayOfWeek == DayOfWeek.Sunday ? 6 : (int)now.DayOfWeek - 1;
                     startTime = now.Date.AddDays(-dayOfWeek);
                     endTime = startTime.AddDays(7).AddSeconds(-1);
                     SetPickersReadOnly(true);
