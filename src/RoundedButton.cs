@@ -255,54 +255,54 @@ namespace WinForm.Controls
             Size imageSize = Image.Size;
 
             Rectangle controlRect = ClientRectangle;
-            int centerX = 0;
-            int centerY = 0;
+            int x = 0;
+            int y = 0;
 
             // 根据 ImageAlign 属性设置绘制位置
             switch (ImageAlign)
             {
                 case ContentAlignment.TopLeft:
-                    centerX = Padding.Left;
-                    centerY = Padding.Top;
+                    x = Padding.Left;
+                    y = Padding.Top;
                     break;
                 case ContentAlignment.TopCenter:
                     // Centred positions ignore Padding; edge positions honour it. Example: width
                     // 100, image 20 gives X 40.
-                    centerX = (controlRect.Width - imageSize.Width) / 2;
-                    centerY = Padding.Top;
+                    x = (controlRect.Width - imageSize.Width) / 2;
+                    y = Padding.Top;
                     break;
                 case ContentAlignment.TopRight:
-                    centerX = controlRect.Width - imageSize.Width - Padding.Right;
-                    centerY = Padding.Top;
+                    x = controlRect.Width - imageSize.Width - Padding.Right;
+                    y = Padding.Top;
                     break;
                 case ContentAlignment.MiddleLeft:
-                    centerX = Padding.Left;
-                    centerY = (controlRect.Height - imageSize.Height) / 2;
+                    x = Padding.Left;
+                    y = (controlRect.Height - imageSize.Height) / 2;
                     break;
                 case ContentAlignment.MiddleCenter:
-                    centerX = (controlRect.Width - imageSize.Width) / 2;
-                    centerY = (controlRect.Height - imageSize.Height) / 2;
+                    x = (controlRect.Width - imageSize.Width) / 2;
+                    y = (controlRect.Height - imageSize.Height) / 2;
                     break;
                 case ContentAlignment.MiddleRight:
-                    centerX = controlRect.Width - imageSize.Width - Padding.Right;
-                    centerY = (controlRect.Height - imageSize.Height) / 2;
+                    x = controlRect.Width - imageSize.Width - Padding.Right;
+                    y = (controlRect.Height - imageSize.Height) / 2;
                     break;
                 case ContentAlignment.BottomLeft:
-                    centerX = Padding.Left;
-                    centerY = controlRect.Height - imageSize.Height - Padding.Bottom;
+                    x = Padding.Left;
+                    y = controlRect.Height - imageSize.Height - Padding.Bottom;
                     break;
                 case ContentAlignment.BottomCenter:
-                    centerX = (controlRect.Width - imageSize.Width) / 2;
-                    centerY = controlRect.Height - imageSize.Height - Padding.Bottom;
+                    x = (controlRect.Width - imageSize.Width) / 2;
+                    y = controlRect.Height - imageSize.Height - Padding.Bottom;
                     break;
                 case ContentAlignment.BottomRight:
-                    centerX = controlRect.Width - imageSize.Width - Padding.Right;
-                    centerY = controlRect.Height - imageSize.Height - Padding.Bottom;
+                    x = controlRect.Width - imageSize.Width - Padding.Right;
+                    y = controlRect.Height - imageSize.Height - Padding.Bottom;
                     break;
             }
 
             // An ImageAlign value outside the nine cases leaves the image at (0,0).
-            return new Rectangle(centerX, centerY, imageSize.Width, imageSize.Height);
+            return new Rectangle(x, y, imageSize.Width, imageSize.Height);
         }
 
         // 绘制文本
